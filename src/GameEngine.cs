@@ -1,0 +1,20 @@
+using TMPro;
+using UnityEngine;
+
+public class GameEngine : MonoBehaviour
+{
+    public static GameEngine singleton;
+    public TextMeshPro Tpoints;
+    int points;
+
+    private void Awake()
+    {
+        singleton = this;
+    }
+
+    public void updatepoints()
+    {
+        points++;
+        Tpoints.SetText(points.ToString());
+    }
+}
