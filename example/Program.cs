@@ -1,24 +1,22 @@
-// The start: plays the engine's part on the scene, printing after each step what a player would see.
+// The start: plays the engine's part and shows what a player sees.
 using System;
 using System.Linq;
 using TMPro;
 using UnityEngine;
 
-var go = GameObject.Instantiate(Scene.Build(args.Length > 0 ? int.Parse(args[0]) : 1, args.Length > 1 ? int.Parse(args[1]) : 0));
-go.transform.position.x = -2;
+var go = Scene.Build(args.Length > 0 ? int.Parse(args[0]) : 1, args.Length > 1 ? int.Parse(args[1]) : 0);
+go.transform.position.X = -2;
 go.GetComponent<ball>().spawnAction();
-Show("spawned at x -2", go);
+Show("spawned", go);
 Time.Play(2);
 Show("after 2 s", go);
-go.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject { tag = "sides" }, new[] { new ContactPoint2D(new(-3, 0)) }));
+Scene.Collide(go, "sides", -3);
 Show("left wall hit", go);
-go.SendMessage("OnTriggerEnter2D", new GameObject().AddComponent<Collider2D>());
+Scene.Trigger(go, "Untagged");
 Show("untagged trigger", go);
-var bullet = new GameObject { tag = "bullet" };
-bullet.AddComponent<Collider2D>();
 while (GameObject.FindGameObjectsWithTag("ball").Contains(go))
 {
-    go.SendMessage("OnTriggerEnter2D", GameObject.Instantiate(bullet).GetComponent<Collider2D>());
+    Scene.Trigger(go, "bullet");
     Show("bullet", go);
 }
 foreach (var tag in new[] { "ball", "coin", "coin2" })
@@ -29,14 +27,12 @@ static void Show(string step, GameObject go)
 {
     var rb = go.GetComponent<Rigidbody2D>();
     var sr = go.GetComponent<SpriteRenderer>();
-    Console.WriteLine(rb == null ? $"{step}: {sr.color}" : $"{step}: count {go.GetComponent<TextMeshPro>().text}, sprite " +
-        $"{go.GetComponent<ball>().sprites.IndexOf(sr.sprite)}, x {go.transform.position.x:0.##}, velocity {rb.velocity}, " +
-        $"{(rb.isKinematic ? "kinematic" : "dynamic")}, points {GameEngine.singleton.Tpoints.text ?? "0"}");
+    Console.WriteLine(rb == null ? $"{step}, {sr.color}" : $"{step}: count {go.GetComponent<TextMeshPro>().text}, sprite {go.GetComponent<ball>().sprites.IndexOf(sr.sprite)}, " +
+        $"x {go.transform.position.X:0.##}, velocity {rb.velocity}, kinematic {rb.isKinematic}, points {GameEngine.singleton.Tpoints.text ?? "0"}");
 }
 
 public static class Scene
 {
-    // Loads the scene as the engine would, with these upgrade levels, and returns the ball prefab.
     public static GameObject Build(int firePw, int coinC)
     {
         var upgrades = new GameObject().AddComponent<Upgrades>();
@@ -53,6 +49,12 @@ public static class Scene
         b.coin = new GameObject { tag = "coin" };
         b.coin.AddComponent<SpriteRenderer>();
         b.ballpref = prefab;
-        return prefab;
+        return GameObject.Instantiate(prefab);
     }
+
+    public static void Trigger(GameObject go, string tag) =>
+        go.SendMessage("OnTriggerEnter2D", GameObject.Instantiate(new GameObject { tag = tag }).AddComponent<Collider2D>());
+
+    public static void Collide(GameObject go, string tag, params float[] x) =>
+        go.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject { tag = tag }, x.Select(x => new ContactPoint2D(new(x, 0))).ToArray()));
 }

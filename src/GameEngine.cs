@@ -14,7 +14,6 @@ public class GameEngine : MonoBehaviour
 
     public void updatepoints()
     {
-        points++;
-        Tpoints.SetText(points.ToString());
+        Tpoints.SetText((++points).ToString());
     }
 }

@@ -3,8 +3,7 @@ using UnityEngine;
 public class Upgrades : MonoBehaviour
 {
     public static Upgrades singleton;
-    public int firePw = 1;
-    public int coinC = 0;
+    public int firePw = 1, coinC;
 
     private void Awake()
     {

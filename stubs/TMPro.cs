@@ -1,4 +1,4 @@
-// Stand-in for TextMesh Pro: a text component that keeps what is set, to be read back.
+// Stand-in for TextMesh Pro.
 namespace TMPro;
 
 public class TextMeshPro : UnityEngine.Component
