@@ -32,7 +32,8 @@ public static class Random
 
 public static class Time
 {
-    public static float time, deltaTime = 1 / 60f;
+    public static float deltaTime = 1 / 60f;
+    static float time;
     static List<(IEnumerator run, float at)> routines = new();
 
     internal static void Start(IEnumerator run)
