@@ -35,7 +35,7 @@ public class ball : MonoBehaviour
         // 10; each fire-power level raises the cap by 6.
         count = UnityEngine.Random.Range(3, 5+Upgrades.singleton.firePw*6);
         Tcount.SetText(count.ToString());
-        willDivide = (UnityEngine.Random.Range(0, 100) < 25) ? true : false;
+        willDivide = UnityEngine.Random.Range(0, 100) < 25;
         checkColor();
         this.transform.localScale = this.transform.localScale*UnityEngine.Random.Range(1f, 1.5f);
     }
