@@ -99,7 +99,7 @@ public class ball : MonoBehaviour
                 // not the only end value.
                 if (count <= 0)
                 {
-                    divideOrDestory();
+                    divideOrDestroy();
                 }
                 else
                 {
@@ -153,7 +153,7 @@ public class ball : MonoBehaviour
         }
     }
 
-    void divideOrDestory()
+    void divideOrDestroy()
     {
         if (willDivide)
         {
