@@ -178,7 +178,7 @@ public class ball : MonoBehaviour
             if (UnityEngine.Random.Range(0, 100) < 30)
             {
                 temp.GetComponent<SpriteRenderer>().color = new Color(0.6f, 0, 0, 1); 
-                temp.gameObject.tag = "coin2";
+                temp.tag = "coin2";
             }
         }
     }

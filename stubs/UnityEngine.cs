@@ -79,7 +79,6 @@ public class GameObject : Object
     internal List<Component> components = new();
     public string tag;
     public GameObject() => AddComponent<Transform>();
-    public GameObject gameObject => this;
     public Transform transform => GetComponent<Transform>();
     public static GameObject[] FindGameObjectsWithTag(string tag) => inPlay.Where(g => g.tag == tag).ToArray();
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
